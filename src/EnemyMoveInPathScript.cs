@@ -29,6 +29,14 @@ public class EnemyMoveInPathScript : MonoBehaviour
 		// Cars move only while the play layer is active, so they hold still during the start
 		// countdown.
 		if (AllaVel.Gaming.Engine.GameEngine.CurrentLayer == "GamePlayScreen") {
+			// Enemy03 drops a gift every 5 seconds of play where it stands.
+			if (gameObject.name == "Enemy03") {
+				GiftTimer += Time.deltaTime;
+				if (GiftTimer >= 5) {
+					GiftTimer = 0;
+					Instantiate (Gift, transform.position, Quaternion.identity);
+				}
+			}
 			if (AllButtonTouchScript.LevelName == "EasyLevel") {
 				if (gameObject.name == "Enemy01") {
 					// The waypoint index is a static on PlayerMoveInPathScript shared by every
