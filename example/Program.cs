@@ -19,6 +19,7 @@ public static class Program
     {
         BuildScene(Environment.GetEnvironmentVariable("XMASRACE_PREFS") ?? "playerprefs.txt");
         Console.WriteLine("commands: tap [NAME], back, press LABEL, wait SECONDS, online, offline");
+        Host.Step(Frame);
         Console.WriteLine(ScreenLine());
         string line;
         while (!Application.quitRequested && (line = Console.ReadLine()) != null)
@@ -101,8 +102,8 @@ public static class Program
 
         // Each road: a stadium-shaped loop, lane 0 inside, lane 1 a unit outside, index rising clockwise.
         Road("Road1", 3f, 1.3f, 20, 0.983f);
-        Road("Road2", 2f, 0.796f, 13, 5f);
-        Road("Road3", 3.5f, 1.1f, 21, -1.48f);
+        Road("Road2", 2f, 0.796f, 13, 2f);
+        Road("Road3", 3.5f, 1.1f, 21, 0.3f);
 
         foreach (string name in new[] { "Player", "Santa" })
             Car(name, 0.3f, 0.5f).AddComponent<PlayerMoveInPathScript>().Speed = 2.5f;
