@@ -23,14 +23,15 @@ public static class Program
         Console.WriteLine(ScreenLine());
         string line;
         while (!Application.quitRequested && (line = Console.ReadLine()) != null)
-            Console.WriteLine(Command(line) ? ScreenLine() : "unknown command: " + line);
+            Console.WriteLine(Command(line) ? ScreenLine() : "not a command, or nothing of that name on screen: " + line);
     }
 
-    /// <summary>Runs one typed command; false when it is not one.</summary>
+    /// <summary>Runs one typed command; false when it is not one, or when it taps what is not on screen.</summary>
     public static bool Command(string line)
     {
         string[] words = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
         string verb = words.Length > 0 ? words[0] : string.Empty, arg = words.Length > 1 ? words[1].Trim() : null;
+        if (verb == "tap" && arg != null && !OnScreen(GameObject.Find(arg))) return false;
         if (verb == "tap") Host.Tap(arg);
         else if (verb == "back") Host.PressEscape();
         else if (verb == "press" && arg != null) EtceteraAndroidManager.PressAlertButton(arg);
@@ -58,7 +59,7 @@ public static class Program
     {
         IEnumerable<string> shown = typeof(AllButtonTouchScript).GetFields().Select(f => f.GetValue(menu) as GameObject)
             .Where(o => o != null && (o.GetComponent<Button>() != null || o.name.Contains("Screen") || o.name.StartsWith("Road")))
-            .Where(o => o.activeInHierarchy && o.renderer.material.color.a > 0 && Math.Abs(o.transform.position.y) < 5)
+            .Where(o => OnScreen(o) && o.renderer.material.color.a > 0)
             .Select(o => o.name);
         Func<string, int> lane = n => scene[n].GetComponent<PlayerMoveInPathScript>() != null ? scene[n].GetComponent<PlayerMoveInPathScript>().SwapNo : scene[n].GetComponent<EnemyMoveInPathScript>().SwapNo;
         int gifts = Enumerable.Range(0, menu.mainCamera.transform.childCount).Count(i => menu.mainCamera.transform.GetChild(i).gameObject.name == "Gift");
@@ -66,6 +67,12 @@ public static class Program
             GameEngine.CurrentLayer, AllButtonTouchScript.LevelName, AllButtonTouchScript.PlayerScore, menu.GP_ScoreText.text,
             scene["GO_ScoreTextObj"].GetComponent<exSpriteFont>().text, scene["GO_BestScoreTextObj"].GetComponent<exSpriteFont>().text,
             string.Join(" ", shown), menu.MM_Sound.renderer.material.mainTexture?.name, lane("Player"), lane("Enemy01"), lane("Enemy02"), lane("Enemy03"), gifts);
+    }
+
+    /// <summary>Active and inside the screen, which parked objects (at y 10) are not.</summary>
+    static bool OnScreen(GameObject o)
+    {
+        return o != null && o.activeInHierarchy && Math.Abs(o.transform.position.y) < 5;
     }
 
     /// <summary>A fresh launch: an empty scene with the game's objects, its saved preferences in the given file, online.</summary>

@@ -127,7 +127,7 @@ public class JobTests : GameTest
         Transform gift = menu.mainCamera.transform.GetChild(0);
         Assert.Equal("Gift", gift.gameObject.name);
         WaitFor(() => Layer == "GameOverScreen", 30);
-        Run("tap GO_Replay", "wait 1");
+        Run("wait 1", "tap GO_Replay", "wait 1");
         Assert.True(gift.gameObject == null);
         Run("wait 9.5");
         gift = menu.mainCamera.transform.GetChild(0);
