@@ -12,7 +12,7 @@ using AllaVel.Gaming.Engine;
 public static class Program
 {
     const float Frame = 1f / 60f;
-    static readonly Dictionary<string, GameObject> scene = new Dictionary<string, GameObject>();
+    static readonly Dictionary<string, GameObject> scene = new Dictionary<string, GameObject>(StringComparer.OrdinalIgnoreCase);
     static AllButtonTouchScript menu;
 
     public static void Main()
@@ -148,14 +148,13 @@ public static class Program
         return menu;
     }
 
-    /// <summary>The inspector's part: each GameObject field gets the scene object of its name, each sprite font the one on "NAMEObj".</summary>
+    /// <summary>The inspector's part: each GameObject field gets the scene object of its name (whatever its case), each sprite font the one on "NAMEObj".</summary>
     static void Wire(MonoBehaviour script)
     {
         foreach (FieldInfo field in script.GetType().GetFields().Where(f => !f.IsStatic))
         {
             string name = field.Name.Equals("MainCamera", StringComparison.OrdinalIgnoreCase) ? "Main Camera" : field.Name;
-            GameObject found = scene.FirstOrDefault(p => p.Key.Equals(name, StringComparison.OrdinalIgnoreCase)).Value;
-            if (field.FieldType == typeof(GameObject) && found != null) field.SetValue(script, found);
+            if (field.FieldType == typeof(GameObject) && scene.TryGetValue(name, out GameObject found)) field.SetValue(script, found);
             if (field.FieldType == typeof(exSpriteFont)) field.SetValue(script, scene[name + "Obj"].GetComponent<exSpriteFont>());
         }
     }
