@@ -235,7 +235,7 @@ public class AllButtonTouchScript : MonoBehaviour
         // the rest are parked off-screen at y 10. Every screen change in this class repeats this
         // pattern.
         MM_Sound.transform.position = new Vector3(MM_Sound.transform.position.x, 3.22f, 0);
-        Help_Sound.transform.position = new Vector3(GP_Sound.transform.position.x, 10f, 0);
+        Help_Sound.transform.position = new Vector3(Help_Sound.transform.position.x, 10f, 0);
         GP_Sound.transform.position = new Vector3(GP_Sound.transform.position.x, 10f, 0);
         GO_Sound.transform.position = new Vector3(GO_Sound.transform.position.x, 10f, 0);
         Level_Sound.transform.position = new Vector3(Level_Sound.transform.position.x, 10f, 0);
@@ -400,7 +400,7 @@ public class AllButtonTouchScript : MonoBehaviour
             AllaVel.Gaming.Engine.GameEngine.CurrentLayer = "LevelsScreen";
 
             MM_Sound.transform.position = new Vector3(MM_Sound.transform.position.x, 10f, 0);
-            Help_Sound.transform.position = new Vector3(GP_Sound.transform.position.x, 10f, 0);
+            Help_Sound.transform.position = new Vector3(Help_Sound.transform.position.x, 10f, 0);
             GP_Sound.transform.position = new Vector3(GP_Sound.transform.position.x, 10f, 0);
             GO_Sound.transform.position = new Vector3(GO_Sound.transform.position.x, 10f, 0);
             Level_Sound.transform.position = new Vector3(Level_Sound.transform.position.x, 3.22f, 0);
@@ -451,7 +451,7 @@ public class AllButtonTouchScript : MonoBehaviour
             Road3.SetActive(false);
 
             MM_Sound.transform.position = new Vector3(MM_Sound.transform.position.x, 10f, 0);
-            Help_Sound.transform.position = new Vector3(GP_Sound.transform.position.x, 10f, 0);
+            Help_Sound.transform.position = new Vector3(Help_Sound.transform.position.x, 10f, 0);
             GP_Sound.transform.position = new Vector3(GP_Sound.transform.position.x, 3.22f, 0);
             GO_Sound.transform.position = new Vector3(GO_Sound.transform.position.x, 10f, 0);
             Level_Sound.transform.position = new Vector3(Level_Sound.transform.position.x, 10f, 0);
@@ -492,7 +492,7 @@ public class AllButtonTouchScript : MonoBehaviour
             Road3.SetActive(false);
 
             MM_Sound.transform.position = new Vector3(MM_Sound.transform.position.x, 10f, 0);
-            Help_Sound.transform.position = new Vector3(GP_Sound.transform.position.x, 10f, 0);
+            Help_Sound.transform.position = new Vector3(Help_Sound.transform.position.x, 10f, 0);
             GP_Sound.transform.position = new Vector3(GP_Sound.transform.position.x, 3.22f, 0);
             GO_Sound.transform.position = new Vector3(GO_Sound.transform.position.x, 10f, 0);
             Level_Sound.transform.position = new Vector3(Level_Sound.transform.position.x, 10f, 0);
@@ -533,7 +533,7 @@ public class AllButtonTouchScript : MonoBehaviour
             Road3.SetActive(true);
 
             MM_Sound.transform.position = new Vector3(MM_Sound.transform.position.x, 10f, 0);
-            Help_Sound.transform.position = new Vector3(GP_Sound.transform.position.x, 10f, 0);
+            Help_Sound.transform.position = new Vector3(Help_Sound.transform.position.x, 10f, 0);
             GP_Sound.transform.position = new Vector3(GP_Sound.transform.position.x, 3.22f, 0);
             GO_Sound.transform.position = new Vector3(GO_Sound.transform.position.x, 10f, 0);
             Level_Sound.transform.position = new Vector3(Level_Sound.transform.position.x, 10f, 0);
@@ -568,7 +568,7 @@ public class AllButtonTouchScript : MonoBehaviour
             AllaVel.Gaming.Engine.GameEngine.CurrentLayer = "MainScreen";
 
             MM_Sound.transform.position = new Vector3(MM_Sound.transform.position.x, 3.22f, 0);
-            Help_Sound.transform.position = new Vector3(GP_Sound.transform.position.x, 10f, 0);
+            Help_Sound.transform.position = new Vector3(Help_Sound.transform.position.x, 10f, 0);
             GP_Sound.transform.position = new Vector3(GP_Sound.transform.position.x, 10f, 0);
             GO_Sound.transform.position = new Vector3(GO_Sound.transform.position.x, 10f, 0);
             Level_Sound.transform.position = new Vector3(Level_Sound.transform.position.x, 10f, 0);
@@ -601,7 +601,7 @@ public class AllButtonTouchScript : MonoBehaviour
             MM_Sharetw.GetComponent<Button>().enabled = false;
 
             MM_Sound.transform.position = new Vector3(MM_Sound.transform.position.x, 10f, 0);
-            Help_Sound.transform.position = new Vector3(GP_Sound.transform.position.x, 3.22f, 0);
+            Help_Sound.transform.position = new Vector3(Help_Sound.transform.position.x, 3.22f, 0);
             GP_Sound.transform.position = new Vector3(GP_Sound.transform.position.x, 10f, 0);
             GO_Sound.transform.position = new Vector3(GO_Sound.transform.position.x, 10f, 0);
             Level_Sound.transform.position = new Vector3(Level_Sound.transform.position.x, 10f, 0);
@@ -643,7 +643,7 @@ public class AllButtonTouchScript : MonoBehaviour
             MM_Sharetw.GetComponent<Button>().enabled = false;
 
             MM_Sound.transform.position = new Vector3(MM_Sound.transform.position.x, 3.22f, 0);
-            Help_Sound.transform.position = new Vector3(GP_Sound.transform.position.x, 10f, 0);
+            Help_Sound.transform.position = new Vector3(Help_Sound.transform.position.x, 10f, 0);
             GP_Sound.transform.position = new Vector3(GP_Sound.transform.position.x, 10f, 0);
             GO_Sound.transform.position = new Vector3(GO_Sound.transform.position.x, 10f, 0);
             Level_Sound.transform.position = new Vector3(Level_Sound.transform.position.x, 10f, 0);
@@ -717,7 +717,7 @@ public class AllButtonTouchScript : MonoBehaviour
             AllaVel.Gaming.Engine.GameEngine.CurrentLayer = "MainScreen";
 
             MM_Sound.transform.position = new Vector3(MM_Sound.transform.position.x, 3.22f, 0);
-            Help_Sound.transform.position = new Vector3(GP_Sound.transform.position.x, 10f, 0);
+            Help_Sound.transform.position = new Vector3(Help_Sound.transform.position.x, 10f, 0);
             GP_Sound.transform.position = new Vector3(GP_Sound.transform.position.x, 10f, 0);
             GO_Sound.transform.position = new Vector3(GO_Sound.transform.position.x, 10f, 0);
             Level_Sound.transform.position = new Vector3(Level_Sound.transform.position.x, 10f, 0);

@@ -313,7 +313,7 @@ public class PlayerMoveInPathScript : MonoBehaviour {
 		}
 		//---------------Change Positions of Button Touch Script ------------
 		MainCamera.GetComponent<AllButtonTouchScript>().MM_Sound.transform.position = new Vector3(MainCamera.GetComponent<AllButtonTouchScript>().MM_Sound.transform.position.x, 10, 0);
-		MainCamera.GetComponent<AllButtonTouchScript>().Help_Sound.transform.position = new Vector3(MainCamera.GetComponent<AllButtonTouchScript>().GP_Sound.transform.position.x, 10, 0);
+		MainCamera.GetComponent<AllButtonTouchScript>().Help_Sound.transform.position = new Vector3(MainCamera.GetComponent<AllButtonTouchScript>().Help_Sound.transform.position.x, 10, 0);
 		MainCamera.GetComponent<AllButtonTouchScript>().GP_Sound.transform.position = new Vector3(MainCamera.GetComponent<AllButtonTouchScript>().GP_Sound.transform.position.x, 10, 0);
 		MainCamera.GetComponent<AllButtonTouchScript>().GO_Sound.transform.position = new Vector3(MainCamera.GetComponent<AllButtonTouchScript>().GO_Sound.transform.position.x, 3.22f, 0);
 		MainCamera.GetComponent<AllButtonTouchScript>().Level_Sound.transform.position = new Vector3(MainCamera.GetComponent<AllButtonTouchScript>().Level_Sound.transform.position.x, 10, 0);
