@@ -174,7 +174,6 @@ namespace UnityEngine
 
         public Vector3 eulerAngles
         {
-            get { return rotation.eulerAngles; }
             set { rotation = Quaternion.Euler(value.x, value.y, value.z); }
         }
 
@@ -228,23 +227,19 @@ namespace UnityEngine
 
     public class LineRenderer : Component
     {
-        internal readonly Vector3[] positions = new Vector3[2];
-        public void SetPosition(int index, Vector3 position) { positions[index] = position; }
+        /// <summary>Nothing is drawn here, so the line's ends are not kept.</summary>
+        public void SetPosition(int index, Vector3 position) { }
     }
 
     public class AudioSource : Behaviour
     {
-        public bool isPlaying { get; private set; }
-
         public void Play()
         {
-            isPlaying = true;
             Console.WriteLine("sound: " + gameObject.name + " plays");
         }
 
         public void Stop()
         {
-            isPlaying = false;
             Console.WriteLine("sound: " + gameObject.name + " stops");
         }
     }
@@ -299,11 +294,6 @@ namespace UnityEngine
     public static class iPhoneSettings
     {
         public static iPhoneNetworkReachability internetReachability { get; set; }
-    }
-
-    public static class Debug
-    {
-        public static void Log(object message) { Console.WriteLine(message); }
     }
 
     /// <summary>Saved preferences, kept in a small text file that the host chooses (one "key\tkind\tvalue" a line).</summary>

@@ -30,8 +30,6 @@ namespace UnityEngine
         internal static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 
         internal Vector3 normalized { get { float m = magnitude; return m > 1e-6f ? this * (1f / m) : new Vector3(); } }
-
-        public override string ToString() { return string.Format("({0:0.00}, {1:0.00}, {2:0.00})", x, y, z); }
     }
 
     public struct Quaternion
@@ -79,25 +77,6 @@ namespace UnityEngine
         public static Quaternion Euler(float x, float y, float z)
         {
             return Axis(y, 0, 1, 0) * Axis(x, 1, 0, 0) * Axis(z, 0, 0, 1);
-        }
-
-        public Vector3 eulerAngles
-        {
-            get
-            {
-                Quaternion q = normalized;
-                float sx = 2f * (q.w * q.x - q.y * q.z);
-                float ex = (float)Math.Asin(Math.Max(-1f, Math.Min(1f, sx)));
-                float ey = (float)Math.Atan2(2f * (q.w * q.y + q.x * q.z), 1f - 2f * (q.x * q.x + q.y * q.y));
-                float ez = (float)Math.Atan2(2f * (q.w * q.z + q.x * q.y), 1f - 2f * (q.x * q.x + q.z * q.z));
-                return new Vector3(Degrees(ex), Degrees(ey), Degrees(ez));
-            }
-        }
-
-        static float Degrees(float radians)
-        {
-            float d = (float)(radians * 180.0 / Math.PI);
-            return d < 0 ? d + 360f : d;
         }
 
         public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
