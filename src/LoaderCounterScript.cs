@@ -10,7 +10,7 @@ public class LoaderCounterScript : MonoBehaviour
     {
 		// Each digit is enlarged by 0.5 first, then scaled back down while it fades in, which
 		// gives a shrink-in effect.
-		transform.GetChild (0).gameObject.transform.localScale = new Vector3 (transform.GetChild (0).transform.localScale.x + 0.5f, transform.GetChild (0).transform.localScale.y + 0.5f, transform.GetChild (0).transform.localScale.z);
+		transform.GetChild (0).transform.localScale = new Vector3 (transform.GetChild (0).transform.localScale.x + 0.5f, transform.GetChild (0).transform.localScale.y + 0.5f, transform.GetChild (0).transform.localScale.z);
 		// All tweens ignore the time scale, so the countdown runs even when the game is paused
 		// with a time scale of 0. The next step starts from this fade's onComplete, so the fade
 		// must not be removed or renamed.
@@ -21,7 +21,7 @@ public class LoaderCounterScript : MonoBehaviour
     }
 
 	void func02(){
-		transform.GetChild (1).gameObject.transform.localScale = new Vector3 (transform.GetChild (1).transform.localScale.x + 0.5f, transform.GetChild (1).transform.localScale.y + 0.5f, transform.GetChild (1).transform.localScale.z);
+		transform.GetChild (1).transform.localScale = new Vector3 (transform.GetChild (1).transform.localScale.x + 0.5f, transform.GetChild (1).transform.localScale.y + 0.5f, transform.GetChild (1).transform.localScale.z);
 		iTween.FadeTo(transform.GetChild(1).gameObject, iTween.Hash("alpha", 1f, "time", 1f,"easetype", "easeOutQuad","ignoretimescale",true, "onComplete","func03", "onCompletetarget",gameObject));
 		iTween.ScaleTo (transform.GetChild (1).gameObject, iTween.Hash ("x",transform.GetChild(1).transform.localScale.x-0.5f,"y",transform.GetChild(1).transform.localScale.y-0.5f,"time",1f,"easetype","easeOutExpo","ignoretimescale",true));
 		// Fades out the previous digit while the new one appears.
@@ -29,14 +29,14 @@ public class LoaderCounterScript : MonoBehaviour
 	}
 
 	void func03(){
-		transform.GetChild (2).gameObject.transform.localScale = new Vector3 (transform.GetChild (2).transform.localScale.x + 0.5f, transform.GetChild (2).transform.localScale.y + 0.5f, transform.GetChild (2).transform.localScale.z);
+		transform.GetChild (2).transform.localScale = new Vector3 (transform.GetChild (2).transform.localScale.x + 0.5f, transform.GetChild (2).transform.localScale.y + 0.5f, transform.GetChild (2).transform.localScale.z);
 		iTween.FadeTo(transform.GetChild(2).gameObject, iTween.Hash("alpha", 1f, "time", 1f,"easetype", "easeOutQuad","ignoretimescale",true, "onComplete","func04", "onCompletetarget",gameObject));
 		iTween.ScaleTo (transform.GetChild (2).gameObject, iTween.Hash ("x",transform.GetChild(2).transform.localScale.x-0.5f,"y",transform.GetChild(2).transform.localScale.y-0.5f,"time",1f,"easetype","easeOutExpo","ignoretimescale",true));
 		iTween.FadeTo(transform.GetChild(1).gameObject, iTween.Hash("alpha", 0f, "time", 0.5f,"easetype", "easeOutQuad","ignoretimescale",true));
 	}
 
 	void func04(){
-		transform.GetChild (3).gameObject.transform.localScale = new Vector3 (transform.GetChild (3).transform.localScale.x + 0.5f, transform.GetChild (3).transform.localScale.y + 0.5f, transform.GetChild (3).transform.localScale.z);
+		transform.GetChild (3).transform.localScale = new Vector3 (transform.GetChild (3).transform.localScale.x + 0.5f, transform.GetChild (3).transform.localScale.y + 0.5f, transform.GetChild (3).transform.localScale.z);
 		iTween.FadeTo(transform.GetChild(3).gameObject, iTween.Hash("alpha", 1f, "time", 1f,"easetype", "easeOutQuad","ignoretimescale",true, "onComplete","func05", "onCompletetarget",gameObject));
 		iTween.ScaleTo (transform.GetChild (3).gameObject, iTween.Hash ("x",transform.GetChild(3).transform.localScale.x-0.5f,"y",transform.GetChild(3).transform.localScale.y-0.5f,"time",1f,"easetype","easeOutExpo","ignoretimescale",true));
 		iTween.FadeTo(transform.GetChild(2).gameObject, iTween.Hash("alpha", 0f, "time", 0.5f,"easetype", "easeOutQuad","ignoretimescale",true));

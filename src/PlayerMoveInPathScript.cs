@@ -150,9 +150,9 @@ public class PlayerMoveInPathScript : MonoBehaviour {
 
 		//--------------Show Cars-----------------
 		iTween.FadeTo(this.gameObject, iTween.Hash("alpha", 1, "time", .5, "easetype", "easeOutQuad", "ignoretimescale", true));
-		iTween.FadeTo(Santa.gameObject, iTween.Hash("alpha", 1, "time", .5, "easetype", "easeOutQuad", "ignoretimescale", true));
-		iTween.FadeTo(D_Dot1.gameObject, iTween.Hash("alpha", 1, "time", .5, "easetype", "easeOutQuad", "ignoretimescale", true));
-		iTween.FadeTo(D_Dot2.gameObject, iTween.Hash("alpha", 1, "time", .5, "easetype", "easeOutQuad", "ignoretimescale", true));
+		iTween.FadeTo(Santa, iTween.Hash("alpha", 1, "time", .5, "easetype", "easeOutQuad", "ignoretimescale", true));
+		iTween.FadeTo(D_Dot1, iTween.Hash("alpha", 1, "time", .5, "easetype", "easeOutQuad", "ignoretimescale", true));
+		iTween.FadeTo(D_Dot2, iTween.Hash("alpha", 1, "time", .5, "easetype", "easeOutQuad", "ignoretimescale", true));
 		iTween.FadeTo(Enemy01, iTween.Hash("alpha", 1, "time", .5, "easetype", "easeOutQuad", "ignoretimescale", true));
 		iTween.FadeTo(Enemy02, iTween.Hash("alpha", 1, "time", .5, "easetype", "easeOutQuad", "ignoretimescale", true));
 		iTween.FadeTo(Enemy03, iTween.Hash("alpha", 1, "time", .5, "easetype", "easeOutQuad", "ignoretimescale", true));
@@ -309,7 +309,7 @@ public class PlayerMoveInPathScript : MonoBehaviour {
 			HighScoreManager.saveHighScore (AllButtonTouchScript.PlayerScore, "HardUser");
 			GO_ScoreText.text = AllButtonTouchScript.PlayerScore.ToString ();
 			GO_BestScoreText.text = HighScoreManager.curHighScore ("HardUser");
-			SwarmLeaderboard.submitScore (18355, (float)AllButtonTouchScript.PlayerScore);
+			SwarmLeaderboard.submitScore (18355, AllButtonTouchScript.PlayerScore);
 		}
 		//---------------Change Positions of Button Touch Script ------------
 		MainCamera.GetComponent<AllButtonTouchScript>().MM_Sound.transform.position = new Vector3(MainCamera.GetComponent<AllButtonTouchScript>().MM_Sound.transform.position.x, 10, 0);
@@ -319,7 +319,7 @@ public class PlayerMoveInPathScript : MonoBehaviour {
 		MainCamera.GetComponent<AllButtonTouchScript>().Level_Sound.transform.position = new Vector3(MainCamera.GetComponent<AllButtonTouchScript>().Level_Sound.transform.position.x, 10, 0);
 
 		//----------------GameOver Menu Show-------------------
-		iTween.MoveTo(GameOverScreen, iTween.Hash("y", (0), "time", .5, "easetype", "easeOutExpo", "ignoretimescale", true));
+		iTween.MoveTo(GameOverScreen, iTween.Hash("y", 0, "time", .5, "easetype", "easeOutExpo", "ignoretimescale", true));
 		iTween.FadeTo(BlankBG, iTween.Hash("alpha", 1, "time", .5, "easetype", "easeOutQuad", "ignoretimescale", true));
 
 		//----------------- All Rest All Stuff Posotions And values-------------
