@@ -66,7 +66,7 @@ public class AllButtonTouchScript : MonoBehaviour
     public string zoneString = string.Empty;
 
     // Video Ads
-    private bool checkVideoAdsFunc;
+    private bool videoAdsAvailable;
 
     public const string ApplicationName = "Xmas Race";
     public const string ApplicationLink = "https://play.google.com/store/apps/details?id=com.example.xmasrace";
@@ -155,9 +155,9 @@ public class AllButtonTouchScript : MonoBehaviour
     public void OnAdAvailabilityChange(bool availability, string zoneId)
     {
         if (availability == true && zoneId == zoneString)
-            checkVideoAdsFunc = true;
+            videoAdsAvailable = true;
         else
-            checkVideoAdsFunc = false;
+            videoAdsAvailable = false;
     }
     /// <summary>
     /// Empty on purpose. Start still schedules it 0.2 s after launch.

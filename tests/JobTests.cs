@@ -248,7 +248,7 @@ public class JobTests : GameTest
     public void VideoAds_CountOnlyTheConfiguredZone()
     {
         menu.zoneString = "zone1";
-        System.Reflection.FieldInfo available = typeof(AllButtonTouchScript).GetField("checkVideoAdsFunc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        System.Reflection.FieldInfo available = typeof(AllButtonTouchScript).GetField("videoAdsAvailable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
         menu.OnAdAvailabilityChange(true, "zone1");
         Assert.True((bool)available.GetValue(menu));
         menu.OnAdAvailabilityChange(true, "zone2");
